@@ -26,7 +26,7 @@ namespace CALRITRA.Compagnons.TAI
             try
             {
                 Boolean connexion = false;
-                List<String> impImg = new List<String>();
+                List<String> impTSE = new List<String>();
                 List<String> impLoc = new List<String>();
                 Int32 attente = 10;
                 foreach (String argument in args)
@@ -37,7 +37,7 @@ namespace CALRITRA.Compagnons.TAI
                     }
                     if (argument.StartsWith("-i"))
                     {
-                        impImg.Add(argument.Substring(2));
+                        impTSE.Add(argument.Substring(2));
                     }
                     if (argument.StartsWith("-l"))
                     {
@@ -50,11 +50,11 @@ namespace CALRITRA.Compagnons.TAI
                         attente = Int32.Parse(argument.Substring(2));
                     }
                 }
-                if (connexion || impImg.Count > 0 || impLoc.Count > 0)
+                if (connexion || impTSE.Count > 0 || impLoc.Count > 0)
                 {
                     // The wait applies only to a session or remote printers; local printers alone
                     // connect at once. The default is 10 seconds, and "-d30" gives 30.
-                    if (connexion || impImg.Count > 0 )
+                    if (connexion || impTSE.Count > 0 )
                     {
                         DateTime heureExpiration = DateTime.Now.AddSeconds(attente);
                         while (DateTime.Now < heureExpiration)
@@ -71,7 +71,7 @@ namespace CALRITRA.Compagnons.TAI
                     }
 
                     // Remote printers are connected after the session, local ones last.
-                    foreach (String imprimante in impImg)
+                    foreach (String imprimante in impTSE)
                     {
                         en.ConnecterImprimanteTSE(imprimante);
                     }
